@@ -14,8 +14,10 @@ public static class Host
 			if(a[0]=="wait")Wait(float.Parse(a[1]));
 			System.Console.WriteLine($"{Application.loadedLevelName} {Time.time:0.00}s");
 			foreach(string drawn in GUI.m_Drawn)System.Console.WriteLine("  "+drawn);
-			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
-				System.Console.WriteLine($"  enemy {ScreenPoint(enemy).x:0} {ScreenPoint(enemy).y:0}");
+			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")){
+				Vector3 p=ScreenPoint(enemy);
+				System.Console.WriteLine($"  enemy {p.x:0} {p.y:0}");
+			}
 		}
 	}
 
