@@ -11,10 +11,6 @@ public class GameMethod : MonoBehaviour
 
 
 
-	public GameMethod()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{

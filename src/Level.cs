@@ -30,10 +30,6 @@ public class Level : MonoBehaviour
 	int m_Combo;
 
 
-	public Level()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{

@@ -6,10 +6,6 @@ public class MessageAnimation : MonoBehaviour
 	public Texture[] m_Tex;
 
 
-	public MessageAnimation()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{

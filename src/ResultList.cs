@@ -16,10 +16,6 @@ public class ResultList : MonoBehaviour
 	int m_Idx=-1;
 
 
-	public ResultList()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{

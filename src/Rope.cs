@@ -21,10 +21,6 @@ public class Rope : MonoBehaviour
 	float m_Tm;
 
 
-	public Rope()
-	{
-	}
-
 	// Use this for initialization
 	void Start()
 	{
