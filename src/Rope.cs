@@ -28,7 +28,7 @@ public class Rope : MonoBehaviour
 		_renderer=this.GetComponent<Renderer>();
 		m_Height=renderer.material.mainTexture.height;
 		m_PlaneMgr=transform.parent.gameObject.GetComponent<BES_PlaneManager>();
-		m_EnemyTransform=_transform.parent.FindChild("Enemy").transform;
+		m_EnemyTransform=_transform.parent.FindChild("Enemy");
 
 
 		// Tiles the texture along the rope's length instead of stretching it.
@@ -59,7 +59,7 @@ public class Rope : MonoBehaviour
 		if(m_SpringStart)
 		{
 			m_Sin+=Time.deltaTime*m_SpringSpeed;
-			m_PlaneMgr.m_RateZ=m_LimitZ+-Mathf.Sin(m_Sin)*m_Spring;
+			m_PlaneMgr.m_RateZ=m_LimitZ-Mathf.Sin(m_Sin)*m_Spring;
 
 			Vector3 scale=m_EnemyTransform.localScale;
 			scale.z=m_EnemyScaleZ+Mathf.Sin(m_Sin)*m_Spring*200.0f;
