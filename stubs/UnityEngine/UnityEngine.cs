@@ -280,7 +280,7 @@ namespace UnityEngine
 
 		static void Run(string method)
 		{
-			foreach(Component c in GameObject.m_All.Where(g=>g.m_InPlay).SelectMany(g=>g.m_Components).ToList()){
+			foreach(Component c in GameObject.m_All.SelectMany(g=>g.m_Components).ToList()){
 				if(!c.gameObject.m_InPlay||c is Behaviour b&&!b.enabled||c.m_Started!=(method!="Start"))continue;
 				c.m_Started=true;
 				c.GetType().GetMethod(method,BindingFlags.Instance|BindingFlags.NonPublic)?.Invoke(c,null);
