@@ -137,8 +137,8 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Vector2 mainTextureScale;
-		public void SetTextureScale(string propertyName,Vector2 scale){mainTextureScale=scale;}
+		// Nothing is drawn, so the scale has no use here.
+		public void SetTextureScale(string propertyName,Vector2 scale){}
 	}
 
 	public class Renderer : Component
